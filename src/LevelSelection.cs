@@ -65,7 +65,7 @@ public class LevelSelection : MonoBehaviour
 		if(Input.GetKey (KeyCode.Escape)){
 			dumycam.gameObject.SetActive(false);
 			loading.gameObject.SetActive(true);
-			StartCoroutine(laodlevel1());
+			StartCoroutine(loadVehicleSelection());
 
 		}
 		if(Application.platform == RuntimePlatform.WindowsEditor)
@@ -80,7 +80,7 @@ public class LevelSelection : MonoBehaviour
 				PlayerPrefs.SetString("RaceType","normal");
 				dumycam.gameObject.SetActive(false);
 				loading.gameObject.SetActive(true);
-				StartCoroutine(laodlevel());
+				StartCoroutine(loadRaceLevel());
 			}
 			else if(hit2.collider.gameObject.name == "2")
 			{
@@ -89,7 +89,7 @@ public class LevelSelection : MonoBehaviour
 					PlayerPrefs.SetString("RaceType","sudden");
 					dumycam.gameObject.SetActive(false);
 					loading.gameObject.SetActive(true);	
-					StartCoroutine(laodlevel());
+					StartCoroutine(loadRaceLevel());
 				}
 				else if(PlayerPrefs.GetInt("Cat1")==0 && PlayerPrefs.GetInt("TotalEarning")<15000)
 				{
@@ -108,7 +108,7 @@ public class LevelSelection : MonoBehaviour
 					PlayerPrefs.SetString("RaceType","knockout");
 					dumycam.gameObject.SetActive(false);
 					loading.gameObject.SetActive(true);	
-					StartCoroutine(laodlevel());
+					StartCoroutine(loadRaceLevel());
 				}
 				else if(PlayerPrefs.GetInt("Cat2")==0 && PlayerPrefs.GetInt("TotalEarning")<20000)
 				{
@@ -127,7 +127,7 @@ public class LevelSelection : MonoBehaviour
 					PlayerPrefs.SetString("RaceType","rival");
 					dumycam.gameObject.SetActive(false);
 					loading.gameObject.SetActive(true);	
-					StartCoroutine(laodlevel());
+					StartCoroutine(loadRaceLevel());
 				}
 				else if(PlayerPrefs.GetInt("Cat3")==0 && PlayerPrefs.GetInt("TotalEarning")<30000)
 				{
@@ -143,7 +143,7 @@ public class LevelSelection : MonoBehaviour
 			{
 				dumycam.gameObject.SetActive(false);
 				loading.gameObject.SetActive(true);
-				StartCoroutine(laodlevel1());
+				StartCoroutine(loadVehicleSelection());
 			}
 			else if(hit2.collider.gameObject.name == "no")
 			{
@@ -205,7 +205,7 @@ public class LevelSelection : MonoBehaviour
 							PlayerPrefs.SetString("RaceType","normal");
 								dumycam.gameObject.SetActive(false);
 								loading.gameObject.SetActive(true);
-								StartCoroutine(laodlevel());
+								StartCoroutine(loadRaceLevel());
 						       }
 					else if(hit.collider.gameObject.name == "2")
 						   {
@@ -214,7 +214,7 @@ public class LevelSelection : MonoBehaviour
 							   	PlayerPrefs.SetString("RaceType","sudden");
 								dumycam.gameObject.SetActive(false);
 								loading.gameObject.SetActive(true);
-								StartCoroutine(laodlevel());
+								StartCoroutine(loadRaceLevel());
 							   }
 							   else if(PlayerPrefs.GetInt("Cat1")==0 && PlayerPrefs.GetInt("TotalEarning")<15000)
 							   {
@@ -236,7 +236,7 @@ public class LevelSelection : MonoBehaviour
 							   	PlayerPrefs.SetString("RaceType","knockout");
 								dumycam.gameObject.SetActive(false);
 								loading.gameObject.SetActive(true);
-								StartCoroutine(laodlevel());
+								StartCoroutine(loadRaceLevel());
 							   }
 							   else if(PlayerPrefs.GetInt("Cat2")==0 && PlayerPrefs.GetInt("TotalEarning")<20000)
 							   {
@@ -258,7 +258,7 @@ public class LevelSelection : MonoBehaviour
 							   	PlayerPrefs.SetString("RaceType","rival");
 								dumycam.gameObject.SetActive(false);
 								loading.gameObject.SetActive(true);
-								StartCoroutine(laodlevel());
+								StartCoroutine(loadRaceLevel());
 							   }
 							   else if(PlayerPrefs.GetInt("Cat3")==0 && PlayerPrefs.GetInt("TotalEarning")<30000)
 							   {
@@ -277,7 +277,7 @@ public class LevelSelection : MonoBehaviour
 						   {
 								dumycam.gameObject.SetActive(false);
 								loading.gameObject.SetActive(true);
-								StartCoroutine(laodlevel1());
+								StartCoroutine(loadVehicleSelection());
 						   }
 						   else if(hit.collider.gameObject.name == "no")
 							{
@@ -321,12 +321,12 @@ public class LevelSelection : MonoBehaviour
 	
 	}
 
-IEnumerator laodlevel()
+IEnumerator loadRaceLevel()
 	{	yield return new WaitForSeconds(5);
 		Application.LoadLevel("Level1");
 	}
 
-IEnumerator laodlevel1()
+IEnumerator loadVehicleSelection()
 	{	yield return new WaitForSeconds(5);
 		Application.LoadLevel("VehicleSelection");
 	}
@@ -362,7 +362,7 @@ IEnumerator laodlevel1()
 				p = true;
 			}
 		}
-		if(mhit.collider.gameObject.gameObject== lockDialogOkButton.gameObject)
+		if(mhit.collider.gameObject== lockDialogOkButton.gameObject)
 		{
 		}
 		if(mhit.collider.gameObject== backButton.gameObject)
