@@ -16,32 +16,32 @@ public class Level_Selection_Controller : MonoBehaviour {
 	public void left(){
 	rarrow.SetActive(true);
 	larrow.SetActive(false);
-		StartCoroutine("Rcoh");
+		StartCoroutine("showPage1");
 	}
 	public void right(){
 		rarrow.SetActive(false);
 		larrow.SetActive(true);
-		StartCoroutine("lcoh");
+		StartCoroutine("showPage2");
 	}
 
-	IEnumerator lcoh() {
-	page1.GetComponent<Animation>().animation.CrossFade("levelSelectionSlider");
+	IEnumerator showPage2() {
+	page1.GetComponent<Animation>().CrossFade("levelSelectionSlider");
 		yield return new WaitForSeconds(0.5f);
 
 				page1.SetActive(false);
 		page2.SetActive(true);
-		page2.GetComponent<Animation>().animation.CrossFade("levelSelectionSliderIn");
-		StopCoroutine("lcoh");
+		page2.GetComponent<Animation>().CrossFade("levelSelectionSliderIn");
+		StopCoroutine("showPage2");
 	}
 
 
-	IEnumerator Rcoh() {
-		page2.GetComponent<Animation>().animation.CrossFade("levelSelectionSlider");
+	IEnumerator showPage1() {
+		page2.GetComponent<Animation>().CrossFade("levelSelectionSlider");
 		yield return new WaitForSeconds(0.5f);
 
 				page2.SetActive(false);
 		page1.SetActive(true);
-		page1.GetComponent<Animation>().animation.CrossFade("levelSelectionSliderIn");
-		StopCoroutine("Rcoh");
+		page1.GetComponent<Animation>().CrossFade("levelSelectionSliderIn");
+		StopCoroutine("showPage1");
 	}
 }

@@ -49,7 +49,6 @@ namespace UnityEngine {
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public Renderer renderer => GetComponent<Renderer>();
-		public Animation animation => GetComponent<Animation>();
 	}
 	public class Transform : Component {
 		internal Transform parent;
