@@ -48,7 +48,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Renderer renderer => GetComponent<Renderer>();
 	}
 	public class Transform : Component {
 		internal Transform parent;
