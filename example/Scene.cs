@@ -51,7 +51,6 @@ public class Scene {
 		pages.larrow = Make("larrow", -380, 0, 0);
 		pages.rarrow = Make("rarrow", 380, 0, 0);
 		multires = Make("background", 100, 0, 20).AddComponent<Multires>();
-		multires.gameObject.AddComponent<SpriteRenderer>();
 		origin = Make("Origin", 0, -100, 100).AddComponent<Origin>();
 		origin.obj = Enumerable.Range(1, 10).Select(i => Make("level" + i, 0, 0, 0, origin.gameObject)).ToArray();
 		shown = new[] { selection.unlock.gameObject, selection.locked.gameObject }

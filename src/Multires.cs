@@ -1,7 +1,6 @@
 using UnityEngine;
 
 public class Multires : MonoBehaviour {
-    SpriteRenderer render;
     float designWidth;
     float designHeight;
 	// Use this for initialization
@@ -13,7 +12,6 @@ public class Multires : MonoBehaviour {
 		float screenHeight = Screen.height;
 		// set the orientation to landscape..
 		Screen.orientation =  ScreenOrientation.LandscapeLeft;
-        render = gameObject.GetComponent<SpriteRenderer>();
         float scaleX = transform.localScale.x;
         
         float scaleXs= (((scaleX*designHeight)/designWidth)*screenWidth)/screenHeight;

@@ -60,8 +60,6 @@ namespace UnityEngine {
 		public void SetParent(Transform p) { parent = p; p.children.Add(this); }
 		public Transform GetChild(int index) => children[index];
 	}
-	public class Renderer : Component { }
-	public class SpriteRenderer : Renderer { }
 	public class TextMesh : Component { public string text; }
 	public class Animation : Component {
 		public string clip;
